@@ -1,0 +1,5 @@
+using UnityEngine;
+
+// The character customization screen.
+public class CustomizeCharacterController : MonoBehaviour {
+}

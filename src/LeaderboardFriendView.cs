@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class LeaderboardFriendView : MonoBehaviour {
+
+	public void show() {
+		gameObject.SetActive(true);
+	}
+}

@@ -1,0 +1,6 @@
+public class ShieldSkillDef {
+
+	public int getLevel() {
+		return Prefs.loadShieldLevel();
+	}
+}

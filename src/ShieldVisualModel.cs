@@ -1,0 +1,2 @@
+public class ShieldVisualModel : ItemsModel {
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Spikes : MonoBehaviour {
+
+	public virtual void explode() {
+		Destroy(gameObject);
+	}
+}

@@ -1,0 +1,9 @@
+public class TrailsModel : ItemsModel {
+
+	public static TrailsModel i;
+
+	void Awake() {
+		i = this;
+		starterCount = GameModel.initialTrailsCount;
+	}
+}
