@@ -111,7 +111,7 @@ public class Notifications : MonoBehaviour {
 		Prefs.saveNotificationMessages(messagesStatus);
 	}
 
-	public bool isVisitMessage(Message message) {
+	public bool visitMessage(Message message) {
 		// A message is marked seen only when its condition currently holds. The return value
 		// reports whether that happened.
 		if((message == Message.FirstCharacter && isFirstCharacter()) ||

@@ -192,7 +192,7 @@ public class GameTests {
 		Prefs.saveDiamonds(30);
 		Scene.load();
 		Assert.True(find("CustomizeMark").activeSelf);
-		Assert.True(Notifications.i.isVisitMessage(Notifications.Message.FirstCharacter));
+		Assert.True(Notifications.i.visitMessage(Notifications.Message.FirstCharacter));
 		Scene.load();
 		Assert.False(Notifications.i.shouldBeMarked(Notifications.Target.Characters));
 		Assert.True(Notifications.i.shouldBeMarked(Notifications.Target.Trails));
@@ -203,7 +203,7 @@ public class GameTests {
 		Scene.load();
 		Notifications marks = Notifications.i;
 		Assert.True(marks.shouldBeMarked(Notifications.Target.BackToMenu));
-		Assert.False(marks.isVisitMessage(Notifications.Message.ShieldsUnlocked));
+		Assert.False(marks.visitMessage(Notifications.Message.ShieldsUnlocked));
 		Prefs.saveShieldLevel(1);
 		Prefs.saveDiamonds(30);
 		Prefs.saveUnlockedItems("CharactersModel", new List<int> { 0, 1 });
