@@ -152,7 +152,7 @@ public class MainMenuController : MonoBehaviour {
 			// otherwise. {1} is the cost.
 			hardModeButtonLine2.text = string.Format(unlockForDiamondsDescription,GameModel.colorToHex(color),Achievements.i.unlockHardModeCost);
 			// Example: progress 30 of target 100 fills 0.3. A target of 0 would divide by zero.
-			hardModeButtonProgressBar.fillAmount = (float)achievement.progress / (float)achievement.targetScore;
+			hardModeButtonProgressBar.fillAmount = (float)achievement.progress / achievement.targetScore;
 		}
 	}
 
