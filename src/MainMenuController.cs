@@ -46,7 +46,7 @@ public class MainMenuController : MonoBehaviour {
 	public Text hardModeButtonLine2;
 	public Image hardModeButtonProgressBar;
 
-	[Header("Hard Mode Stuff")]
+	[Header("Time Attack Stuff")]
 	public GameObject timeAttackButtonUnlocked;
 	public GameObject timeAttackButtonLocked;
 	public Button timeAttackLockedButton;
